@@ -6,6 +6,10 @@ using Xunit;
 
 public class JobTests
 {
+    static readonly string[] Stones = { "stone1(Clone)", "stone2(Clone)", "stone3(Clone)", "stone4(Clone)" };
+    static readonly string[] Mushrooms = { "mushroom1(Clone)", "mushroom2(Clone)", "mushroom3(Clone)" };
+    static readonly string[] Grass = { "grass1(Clone)", "grass2(Clone)", "grass3(Clone)", "grass4(Clone)", "smallgrass1(Clone)", "smallgrass2(Clone)", "smallgrass3(Clone)", "leaf1(Clone)", "leaf2(Clone)" };
+
     static int Count(params string[] names)
     {
         int count = 0;
@@ -102,9 +106,9 @@ public class JobTests
         Assert.True(Math.Abs(Assert.Single(Play.All("egg1(Clone)")).transform.position.x) >= 150f);
         Assert.Equal(71, Count("barrel(Clone)", "barrel2(Clone)"));
         Assert.InRange(Count("barrel2(Clone)"), 0, 20);
-        Assert.Equal(181, Count("stone1(Clone)", "stone2(Clone)", "stone3(Clone)", "stone4(Clone)"));
-        Assert.InRange(Count("mushroom1(Clone)", "mushroom2(Clone)", "mushroom3(Clone)"), 190, 211);
-        Assert.Equal(2201, Count("grass1(Clone)", "grass2(Clone)", "grass3(Clone)", "grass4(Clone)", "smallgrass1(Clone)", "smallgrass2(Clone)", "smallgrass3(Clone)", "leaf1(Clone)", "leaf2(Clone)"));
+        Assert.Equal(181, Count(Stones));
+        Assert.InRange(Count(Mushrooms), 190, 211);
+        Assert.Equal(2201, Count(Grass));
         Assert.Equal(14, Count("apple(Clone)"));
         Play.Run("wait 29.9");
         Assert.Equal(14, Count("apple(Clone)"));
@@ -118,9 +122,9 @@ public class JobTests
         Movement.LevelCounter = 200;
         Play.Until(() => Engine.Scene == "Battle1", 2f);
         Play.Step();
-        Assert.Equal(46, Count("stone1(Clone)", "stone2(Clone)", "stone3(Clone)", "stone4(Clone)"));
-        Assert.InRange(Count("mushroom1(Clone)", "mushroom2(Clone)", "mushroom3(Clone)"), 45, 53);
-        Assert.Equal(551, Count("grass1(Clone)", "grass2(Clone)", "grass3(Clone)", "grass4(Clone)", "smallgrass1(Clone)", "smallgrass2(Clone)", "smallgrass3(Clone)", "leaf1(Clone)", "leaf2(Clone)"));
+        Assert.Equal(46, Count(Stones));
+        Assert.InRange(Count(Mushrooms), 45, 53);
+        Assert.Equal(551, Count(Grass));
         Play.Run("wait 10.1");
         Assert.Equal(15, Count("apple(Clone)"));
     }
@@ -405,13 +409,14 @@ public class JobTests
     [Fact]
     public void HighScore_KeepsTheBestWavesAcrossGames()
     {
-        int best = PlayerPrefs.GetInt("highscore", 0);
+        // no high score yet, as on a fresh install
+        PlayerPrefs.SetInt("highscore", 0);
         Play.NewGame();
         Play.Kite(62f);
         Play.Until(() => Engine.Scene == "Main Screen", 120f);
         Play.Run("wait 0.1");
-        best = Math.Max(best, EnemyManager.waves - 1);
-        Assert.True(EnemyManager.waves >= 2);
+        int best = EnemyManager.waves - 1;
+        Assert.True(best >= 1);
         Assert.StartsWith("High Score: " + best + " wave", Play.Shown("HighScore"));
         Play.Run("click Menu StartGame");
         Play.Until(() => Engine.Scene == "Battle1", 2f);
@@ -439,6 +444,7 @@ public class JobTests
         Play.Run("click Pause PauseGame");
         Assert.Equal(1f, Time.timeScale);
         Assert.Null(Play.Shown("PauseAura"));
+        Assert.Null(GameObject.Find("BackgroundBlack"));
         Play.Run("wait 1");
         Assert.Equal("2", Play.Shown("TimeDisplay"));
         Play.Run("click Pause PauseGame");

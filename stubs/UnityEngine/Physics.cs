@@ -34,13 +34,11 @@ namespace UnityEngine
 
     public enum CollisionDetectionMode
     {
-        Discrete,
         Continuous
     }
 
     public enum RigidbodyInterpolation
     {
-        None,
         Interpolate
     }
 
