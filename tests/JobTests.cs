@@ -1,6 +1,7 @@
 // One test for each job of the game, driven through the example's scenes as a player drives them.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -64,7 +65,9 @@ public class JobTests
         Play.Run("wait 2");
         Play.Run("click Pause CloseGame");
         Play.Run("wait 0.1");
+        Assert.Contains(1, NdMapGenerator.Decorations.Cast<int>());
         Play.Run("click Menu StartGame");
+        Assert.DoesNotContain(1, NdMapGenerator.Decorations.Cast<int>());
         Assert.Equal(9f, Movement.speed);
         Assert.Equal(100f, Movement.health);
         Assert.Equal(0, Upgrading.upg[3, 1]);

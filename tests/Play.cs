@@ -28,8 +28,6 @@ static class Play
         MainButtons.LowQuality = false;
         MainButtons.plays = 0;
         Movement.IsUpgrading = false;
-        // The map grid is never cleared in the scripts; a new process starts with an empty one.
-        NdMapGenerator.Decorations = new int[2005, 2005];
         Log = new StringWriter();
         Console.SetError(Log);
         Scenes.Start();

@@ -52,6 +52,7 @@ public class MainButtons : MonoBehaviour
         XpAI.xpspeed = 10f;
 
         Upgrading.MakeArrayZero();
+        NdMapGenerator.Decorations = new int[2005, 2005];
 
         AttackController.DaggerDirection = 0;
         AttackController.DaggerLevel = 0;
