@@ -131,7 +131,7 @@ public static class Commands
         {
             if (obj.activeSelf && obj.name == objectName)
             {
-                lines.Add("  " + obj.transform.position);
+                lines.Add("  " + obj.transform.position + " scale " + obj.transform.localScale);
             }
         }
         lines.Insert(0, lines.Count + " active " + objectName);
