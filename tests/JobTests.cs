@@ -130,6 +130,7 @@ public class JobTests
         Assert.Equal(551, Count(Grass));
         Play.Run("wait 10.1");
         Assert.Equal(15, Count("apple(Clone)"));
+        Assert.DoesNotContain("destroyed", Play.Log.ToString());
     }
 
     [Fact]
@@ -196,6 +197,7 @@ public class JobTests
             Assert.True(Play.All("dagger(Clone)")[0].transform.position.x > Play.Player.transform.position.x);
             Play.Upgrade(3, 5);
         }
+        Assert.DoesNotContain("destroyed", Play.Log.ToString());
     }
 
     [Fact]
@@ -218,6 +220,7 @@ public class JobTests
             Play.Until(() => shot == null, 1f);
         }
         Assert.NotEqual(angles[0], angles[1]);
+        Assert.DoesNotContain("destroyed", Play.Log.ToString());
     }
 
     [Fact]
@@ -240,6 +243,8 @@ public class JobTests
         Play.Run("wait 0.5");
         Assert.True(drops[0].transform.position.y < height - 5f);
         Assert.True(Play.All("LavaRain(Clone)").Count >= 16);
+        Play.Run("wait 1");
+        Assert.DoesNotContain("destroyed", Play.Log.ToString());
     }
 
     [Fact]

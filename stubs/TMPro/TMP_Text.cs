@@ -1,5 +1,6 @@
 // Stand-in for TextMeshPro's TMP_Text: a component that holds a text, its face colour and font size.
-// The host shows the texts of the active objects.
+// The host shows the texts of the active objects. Once destroyed, it throws when a text is set, as
+// the stand-in's GameObject does when its transform is used.
 using UnityEngine;
 
 namespace TMPro
@@ -12,6 +13,10 @@ namespace TMPro
 
         public void SetText(string sourceText)
         {
+            if (destroyed)
+            {
+                throw new System.InvalidOperationException("The object of type 'TMP_Text' has been destroyed but you are still trying to access it.");
+            }
             text = sourceText;
         }
     }

@@ -199,7 +199,10 @@ public class AttackController : MonoBehaviour
         currentPosition.y += DaggerSpeed * Time.deltaTime * y;
         obj.transform.position = currentPosition;
         yield return new WaitForSeconds(0.001f);
-        StartCoroutine(DaggerMove(obj, x, y));
+        if (obj != null)
+        {
+            StartCoroutine(DaggerMove(obj, x, y));
+        }
     }
 
     public void BaseAttack()
@@ -283,7 +286,7 @@ public class AttackController : MonoBehaviour
     {
         obj.transform.position += obj.transform.up * ShotSpeed * Time.deltaTime;
         yield return new WaitForSeconds(0.001f);
-        if (obj.activeSelf)
+        if (obj != null && obj.activeSelf)
         {
             StartCoroutine(MoveShot(obj));
         }
@@ -335,7 +338,7 @@ public class AttackController : MonoBehaviour
     {
         obj.transform.position += obj.transform.up * RainSpeed * Time.deltaTime;
         yield return new WaitForSeconds(0.001f);
-        if (obj.activeSelf)
+        if (obj != null && obj.activeSelf)
         {
             StartCoroutine(MoveRain(obj));
         }

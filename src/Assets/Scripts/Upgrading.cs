@@ -314,9 +314,9 @@ public class Movement : MonoBehaviour
             "\n\nMagnetism: " + xprange.ToString() + " m");
 
 
-        XpDisplay.SetText("Xp: "+xpcount.ToString() + "/" + LevelThreshold.ToString());
+        if (XpDisplay != null) {XpDisplay.SetText("Xp: "+xpcount.ToString() + "/" + LevelThreshold.ToString());}
         string temp = health.ToString();
-        HpDisplay.SetText(temp);
+        if (HpDisplay != null) {HpDisplay.SetText(temp);}
         string temp2 = LevelCounter.ToString();
         LevelDisplay.SetText(temp2);
         if (LevelCounter >= 1000) {LevelDisplay.fontSize = 16;}
