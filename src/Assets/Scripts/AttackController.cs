@@ -326,7 +326,7 @@ public class AttackController : MonoBehaviour
                     float randomTime = Random.Range(1, 2.5f);
                     StartCoroutine(DestroyObj(NewDrop, randomTime));
 
-                    StartCoroutine(kok(randomTime));
+                    StartCoroutine(ForgetDrop(randomTime));
                     StartCoroutine(MoveRain(NewDrop));
                 }
             }
@@ -344,7 +344,7 @@ public class AttackController : MonoBehaviour
         }
     }
 
-    public IEnumerator kok(float time)
+    public IEnumerator ForgetDrop(float time)
     {
         yield return new WaitForSeconds(time);
         drops -= 1;

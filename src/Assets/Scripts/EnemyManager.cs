@@ -27,71 +27,71 @@ public class EnemyManager : MonoBehaviour
 
     public IEnumerator DisplayWave() {
         yield return new WaitForSeconds(2f);
-        Color VictimColor = wavedisplay.faceColor;
-        VictimColor.a = 0;
-        wavedisplay.faceColor = VictimColor;
+        Color WaveColor = wavedisplay.faceColor;
+        WaveColor.a = 0;
+        wavedisplay.faceColor = WaveColor;
             wavedisplay.SetText("You have 30 seconds. Prepare!");
-            while (VictimColor.a < 1f) {
-                VictimColor.a += .01f;
-                wavedisplay.faceColor = VictimColor; 
+            while (WaveColor.a < 1f) {
+                WaveColor.a += .01f;
+                wavedisplay.faceColor = WaveColor; 
                 yield return new WaitForSeconds(0.003f);
             } 
             for (int i=0; i<10; i++)
             {
-                while (VictimColor.a > 0.25f) {
-                    VictimColor.a -= .01f;
-                    wavedisplay.faceColor = VictimColor; 
+                while (WaveColor.a > 0.25f) {
+                    WaveColor.a -= .01f;
+                    wavedisplay.faceColor = WaveColor; 
                     yield return new WaitForSeconds(0.008f);
                 }    
 
-                while (VictimColor.a < 1f) {
-                    VictimColor.a += .01f;
-                    wavedisplay.faceColor = VictimColor; 
+                while (WaveColor.a < 1f) {
+                    WaveColor.a += .01f;
+                    wavedisplay.faceColor = WaveColor; 
                     yield return new WaitForSeconds(0.008f);
                 }
                     
                 
             }
 
-            while (VictimColor.a > 0f) {
-                VictimColor.a -= .01f;
-                wavedisplay.faceColor = VictimColor; 
+            while (WaveColor.a > 0f) {
+                WaveColor.a -= .01f;
+                wavedisplay.faceColor = WaveColor; 
                 yield return new WaitForSeconds(0.003f);
             }
 
             
-            VictimColor.a = 0;
-            wavedisplay.faceColor = VictimColor;
+            WaveColor.a = 0;
+            wavedisplay.faceColor = WaveColor;
 
     }
 
         public IEnumerator FlickWaves() {
-            Color VictimColor = wavedisplay.faceColor;
-            while (VictimColor.a < 1f) {
-                VictimColor.a += .01f;
-                wavedisplay.faceColor = VictimColor; 
+            Color WaveColor = wavedisplay.faceColor;
+            while (WaveColor.a < 1f) {
+                WaveColor.a += .01f;
+                wavedisplay.faceColor = WaveColor; 
                 yield return new WaitForSeconds(0.005f);
             } 
             for (int i=0; i<5; i++)
             {
-                while (VictimColor.a > 0.25f) {
-                    VictimColor.a -= .01f;
-                    wavedisplay.faceColor = VictimColor; 
+                while (WaveColor.a > 0.25f) {
+                    WaveColor.a -= .01f;
+                    wavedisplay.faceColor = WaveColor; 
                     yield return new WaitForSeconds(0.008f);
                 }    
 
-                while (VictimColor.a < 1f) {
-                    VictimColor.a += .01f;
-                    wavedisplay.faceColor = VictimColor; 
+                while (WaveColor.a < 1f) {
+                    WaveColor.a += .01f;
+                    wavedisplay.faceColor = WaveColor; 
                     yield return new WaitForSeconds(0.008f);
                 }
                     
                 
             }
 
-            while (VictimColor.a > 0f) {
-                VictimColor.a -= .01f;
-                wavedisplay.faceColor = VictimColor; 
+            while (WaveColor.a > 0f) {
+                WaveColor.a -= .01f;
+                wavedisplay.faceColor = WaveColor; 
                 yield return new WaitForSeconds(0.005f);
             }
 
@@ -110,11 +110,11 @@ public class EnemyManager : MonoBehaviour
                 
                 
 
-            StartCoroutine(Wave1());
+            StartCoroutine(SpawnWave());
             }
         }
 
-        IEnumerator Wave1() {
+        IEnumerator SpawnWave() {
             waves++;
             GameObject ist = null;
             int Extra = Random.Range(1, 11);

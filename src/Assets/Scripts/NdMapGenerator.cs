@@ -82,10 +82,10 @@ public class NdMapGenerator : MonoBehaviour
     {
         if(MainButtons.LowQuality == false){
         int num = Random.Range(1, 3);
-        Vector3 transform = obj.transform.localScale;
+        Vector3 scale = obj.transform.localScale;
         if(num == 1)
-        { transform.x = -transform.x; }
-        obj.transform.localScale = transform;
+        { scale.x = -scale.x; }
+        obj.transform.localScale = scale;
         }
     }
         void BarrelGenerate()
