@@ -44,7 +44,7 @@ public class Movement : MonoBehaviour
     public static float maxhealth = 60f+ MainButtons.difficulty*20f;
     public static float critmultiplier = 2f;
     public static float critchance = 1f;
-    public static float regen = 0.8f + (float)(MainButtons.difficulty/10f);
+    public static float regen = 0.8f + MainButtons.difficulty/10f;
     public static float defence = 0f;
     public static float xprange = 1.5f;
     public static float xpcount = 0;
@@ -315,10 +315,8 @@ public class Movement : MonoBehaviour
 
 
         if (XpDisplay != null) {XpDisplay.SetText("Xp: "+xpcount.ToString() + "/" + LevelThreshold.ToString());}
-        string temp = health.ToString();
-        if (HpDisplay != null) {HpDisplay.SetText(temp);}
-        string temp2 = LevelCounter.ToString();
-        LevelDisplay.SetText(temp2);
+        if (HpDisplay != null) {HpDisplay.SetText(health.ToString());}
+        LevelDisplay.SetText(LevelCounter.ToString());
         if (LevelCounter >= 1000) {LevelDisplay.fontSize = 16;}
         else if (LevelCounter >= 100) {LevelDisplay.fontSize = 20;}
         
