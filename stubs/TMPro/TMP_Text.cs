@@ -13,10 +13,7 @@ namespace TMPro
 
         public void SetText(string sourceText)
         {
-            if (destroyed)
-            {
-                throw new System.InvalidOperationException("The object of type 'TMP_Text' has been destroyed but you are still trying to access it.");
-            }
+            CheckAlive();
             text = sourceText;
         }
     }

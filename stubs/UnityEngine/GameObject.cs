@@ -23,10 +23,7 @@ namespace UnityEngine
         {
             get
             {
-                if (destroyed)
-                {
-                    throw new System.InvalidOperationException("The object of type 'GameObject' has been destroyed but you are still trying to access it.");
-                }
+                CheckAlive();
                 return ownTransform;
             }
         }

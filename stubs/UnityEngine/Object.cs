@@ -27,6 +27,15 @@ namespace UnityEngine
             return !(a == b);
         }
 
+        // Unity's error when a destroyed object is still used.
+        internal void CheckAlive()
+        {
+            if (destroyed)
+            {
+                throw new System.InvalidOperationException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.");
+            }
+        }
+
         internal void NewId()
         {
             id = ++lastId;
